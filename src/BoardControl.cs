@@ -69,7 +69,7 @@ public class BoardControl : MonoBehaviour
 				// ray is ignored.
 				if( !hitMessage.Contains(",")) return;
 				Debug.Log("message : " + hitMessage);
-				if(prevSelect != null)
+				if(prevSelect != null && prevSelect.name != hitMessage)
 					prevSelect.OnLooseFocus();
 
 				// Brick objects are named "x,y,z" so they can be looked up by name under

@@ -2,6 +2,9 @@ using UnityEngine;
 
 public class LegoControl : MonoBehaviour {
 
+	public const int EMPTY = 0;
+	public const int COLOR = 1;
+
 	public int type;
 	public GameObject[] matObjs;
 	public int x;

@@ -35,7 +35,7 @@ namespace UnityEngine {
 			GameObject go = GameObject.Find(name);
 			if (go == null) return false;
 			if (go.GetComponent<Collider>() != null)
-				foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList()) b.Send("OnMouseDown");
+				foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>()) b.Send("OnMouseDown");
 			clicked = go;
 			return true;
 		}

@@ -153,13 +153,11 @@ namespace UnityEngine {
 		internal int state; // 0 new, 1 awake, 2 started
 
 		// The engine calls its messages by name, private ones too.
-		internal void Send(string message) {
+		internal object Send(string message) {
 			MethodInfo m = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m != null) m.Invoke(this, null);
+			return m == null ? null : m.Invoke(this, null);
 		}
 		public void StartCoroutine(IEnumerator routine) { Engine.StartRoutine(routine); }
-		public void StartCoroutine(string methodName) {
-			StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
-		}
+		public void StartCoroutine(string methodName) { StartCoroutine((IEnumerator)Send(methodName)); }
 	}
 }

@@ -17,7 +17,7 @@ public class BoardControl : MonoBehaviour
 	private float _zoom;
 	private LegoControl prevSelect;
 	
-	private int clearCount;
+	private int saveLoadCount;
 
 	public float angle 
 	{
@@ -91,14 +91,14 @@ public class BoardControl : MonoBehaviour
 		}
 	}
 
-	public void Load(int iidx = 0)
+	public void Load(int idx = 0)
 	{
 		// Load and Save share one counter, so every fifth save or load in total shows the advert,
 		// counted before the work is done; an empty slot still counts.
-		if(++clearCount % 5 == 0) {
+		if(++saveLoadCount % 5 == 0) {
 			interstitial.showInterstitial();
 		}
-		List<BlockInfo> infos = AccessOption.LoadData(iidx);
+		List<BlockInfo> infos = AccessOption.LoadData(idx);
 		// An empty slot leaves the current board untouched rather than clearing it.
 		if(infos.Count == 0) return;
 		
@@ -127,9 +127,9 @@ public class BoardControl : MonoBehaviour
 
 
 
-	public void Save(int iidx = 0)
+	public void Save(int idx = 0)
 	{
-        if (++clearCount % 5 == 0)
+        if (++saveLoadCount % 5 == 0)
         {
 			interstitial.showInterstitial();
         }
@@ -147,7 +147,7 @@ public class BoardControl : MonoBehaviour
 			info.idx = lego.idx;	
 			infos.Add(info);
 		}
-		AccessOption.SaveData(infos, iidx);
+		AccessOption.SaveData(infos, idx);
 		UIManager.Instance.InvalidateSavedCount();
 	}
 
@@ -198,11 +198,10 @@ public class BoardControl : MonoBehaviour
 	private void CreateBlocks()
 	{
 		RemoveBlocks();
-		Vector2 idx = AccessOption.BOARD_SIZE;
-		float gap = AccessOption.BLOCK_GAP;
-		for(int i=0; i< (int)idx.x; i ++)
+		Vector2 size = AccessOption.BOARD_SIZE;
+		for(int i=0; i< (int)size.x; i ++)
 		{
-			for(int j=0; j<(int)idx.y; j++)
+			for(int j=0; j<(int)size.y; j++)
 			{
 				GameObject prefabBlock = Resources.Load("block/Lego") as GameObject;
 				GameObject newBlock = Instantiate(prefabBlock, Vector3.zero, Quaternion.identity) as GameObject;

@@ -12,7 +12,7 @@ public class LegoControl : MonoBehaviour {
 	public int z;
 	public int idx;
 
-	private bool iSelect;
+	private bool isSelected;
 
 	// Use this for initialization
 	void Start () {
@@ -22,7 +22,7 @@ public class LegoControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if (iSelect) {
+		if (isSelected) {
 			Color c = AccessOption.color[idx];
 			// PingPong(t, 0.5) cycles 0 to 0.5 and back each second, so brightness pulses between
 			// 50% and 100%.
@@ -50,15 +50,11 @@ public class LegoControl : MonoBehaviour {
 	
 	void ApplyPos(Vector3 pos){
 
-		float _x = pos.x;
-		float _y = pos.y;
-		float _z = pos.z;
-
 		Vector2 bSize = AccessOption.BOARD_SIZE;
 		float gap =  AccessOption.BLOCK_GAP;
 
 		// Example: x=0 on a 15-wide board gives (0-7.5)*0.06 = -0.45; each z level rises 0.08.
-		transform.localPosition = new Vector3 ((_x-bSize.x/2)*gap, _z*0.08f, (_y-bSize.y/2)*gap);
+		transform.localPosition = new Vector3 ((pos.x-bSize.x/2)*gap, pos.z*0.08f, (pos.y-bSize.y/2)*gap);
 	}
 
 	void ChangeColor(Color color){
@@ -72,13 +68,13 @@ public class LegoControl : MonoBehaviour {
 	public void OnSelect(){
 		Debug.Log ("i on selct : " + name);
 		// A second select toggles off and restores full color.
-		iSelect = !iSelect;
-		if (!iSelect) {
+		isSelected = !isSelected;
+		if (!isSelected) {
 			OnLooseFocus ();
 		}
 	}
 	public void OnLooseFocus(){
-		iSelect = false;
+		isSelected = false;
 		Color c = AccessOption.color [idx];
 		ChangeColor (new Color (c.r,c.g,c.b,1));
 	}

@@ -48,9 +48,9 @@ public class UIManager : MonoBehaviour {
 		slots = new List<GameObject> ();
 		int xCnt = 5;
 		int yCnt = 2;
-		int imgCnt = 0;
+		int slotIdx = 0;
 
-		// A 5x2 grid filled row by row, so imgCnt runs 0-9 to match save slots 0-9.
+		// A 5x2 grid filled row by row, so slotIdx runs 0-9 to match save slots 0-9.
 		for (int i = 0; i < yCnt; i++) {
 			for (int j = 0; j < xCnt; j++) {
 				Vector3 v = getSlotPos (j, i);
@@ -59,8 +59,8 @@ public class UIManager : MonoBehaviour {
 				slots.Add (go);
 
 				go.transform.localPosition=v;
-				go.GetComponent<Slot> ().Init (imgCnt);
-				imgCnt=imgCnt+1;
+				go.GetComponent<Slot> ().Init (slotIdx);
+				slotIdx=slotIdx+1;
 
 			}
 		}		
@@ -78,10 +78,10 @@ public class UIManager : MonoBehaviour {
 		float[] _x_set = new float[]{-0.6f,0.3f};
 
 		float width = _x_set[1] - _x_set [0];
-		float _z = width/5*_x+_x_set[0];
-		float _x_cooss = _y_set [_y];
+		float px = width/5*_x+_x_set[0];
+		float py = _y_set [_y];
 
-		return new Vector3 (_z, _x_cooss, -0.3f);
+		return new Vector3 (px, py, -0.3f);
 	}
 	// Use this for initialization
 	void Start () {
@@ -102,11 +102,9 @@ public class UIManager : MonoBehaviour {
 		ShowPopup = false;
 	}
 	public void InvalidateSavedCount(){
-		string str = null;
 		int cnt = AccessOption.GetSavedDataCount ();
 		// Counts keys for slots 0-9 only.
-		str = string.Format ("load {0}/10", cnt);
-		loadObj.GetComponent<TextMesh> ().text =str;
+		loadObj.GetComponent<TextMesh> ().text = string.Format ("load {0}/10", cnt);
 
 	}
 

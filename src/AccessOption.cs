@@ -46,18 +46,14 @@ public static class AccessOption {
 		Debug.Log ("lists.count : " + lists.Length);
 
 		// OfType drops any null entries from the deserialized array.
-		var ls = lists.OfType<BlockInfo> ();
-
-		return ls.ToList ();
+		return lists.OfType<BlockInfo> ().ToList ();
 	}
 	/// <summary>
 	/// Slot 0 maps to "save", slots 1-9 to "save1" to "save9".
 	/// </summary>
 	public static string GetFileName(int idx){
-		string id2 = idx == 0 ? string.Empty : idx.ToString ();
-		string fileName = string.Format ("save{0}", id2);
-
-		return fileName;
+		string suffix = idx == 0 ? string.Empty : idx.ToString ();
+		return string.Format ("save{0}", suffix);
 	}
 
 	public static bool isNewSlot(int idx){

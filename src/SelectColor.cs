@@ -48,7 +48,7 @@ public class SelectColor : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-		;
+	
 	}
 	
 	// Update is called once per frame
